@@ -173,7 +173,7 @@ public class D_Pad : MonoBehaviour
 	/// </summary>
 	public void MovePlayer()
 	{
-		direction = stickCenter + (stick.GetComponent(typeof(Transform)) as Transform).localPosition;
+		direction = (stick.GetComponent(typeof(Transform)) as Transform).localPosition - stickCenter;
 		
 		if (direction.x > 0) print ("D_Pad right");
 		else if (direction.x < 0) print ("D_Pad left");

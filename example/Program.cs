@@ -72,11 +72,11 @@ public static class Program
 	// X Y PHASE [DX DY]
 	static Touch Finger(string text)
 	{
-		float[] n = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(w => float.TryParse(w, out float v) ? v : 0).ToArray();
+		string[] word = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		Touch touch = new Touch();
-		touch.position = new Vector2(n[0], n[1]);
-		touch.phase = Enum.Parse<TouchPhase>(text.Trim().Split(' ')[2], true);
-		if (n.Length > 4) touch.deltaPosition = new Vector2(n[3], n[4]);
+		touch.position = new Vector2(float.Parse(word[0]), float.Parse(word[1]));
+		touch.phase = Enum.Parse<TouchPhase>(word[2], true);
+		if (word.Length > 4) touch.deltaPosition = new Vector2(float.Parse(word[3]), float.Parse(word[4]));
 		return touch;
 	}
 

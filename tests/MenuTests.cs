@@ -3,38 +3,27 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-	static void AssertGrown(Transform button, float x, float z)
+	// The button's command loads the level, the button grows 1.5 times in x and z, and the level's object is there.
+	static void AssertLoadsAndGrows(string button, string command, string level, string levelObject)
 	{
-		Assert.Equal(x * 1.5f, button.localScale.x, 3);
-		Assert.Equal(z * 1.5f, button.localScale.z, 3);
+		Transform grown = Find(button).transform;
+		Assert.Equal("LoadLevel " + level + "\n", Play(command));
+		Assert.Equal(4 * 1.5f, grown.localScale.x, 3);
+		Assert.Equal(1.5f * 1.5f, grown.localScale.z, 3);
+		Assert.NotNull(Find(levelObject));
 	}
 
 	[Fact]
-	public void TapOnStartLoadsLevel1AndGrowsTheButton()
-	{
-		Transform button = Find("Button_Start").transform;
-		Assert.Equal("LoadLevel Level1\n", Play("touch 400 336 began"));
-		AssertGrown(button, 4, 1.5f);
-		Assert.NotNull(Find("Scene"));
-	}
+	public void TapOnStartLoadsLevel1AndGrowsTheButton() { AssertLoadsAndGrows("Button_Start", "touch 400 336 began", "Level1", "Scene"); }
 
 	[Fact]
-	public void ClickOnHowToPlayLoadsHowToPlayAndGrowsTheButton()
-	{
-		Transform button = Find("Button_HowToPlay").transform;
-		Assert.Equal("LoadLevel HowToPlay\n", Play("mouse 400 240 down"));
-		AssertGrown(button, 4, 1.5f);
-		Assert.NotNull(Find("Button_Back"));
-	}
+	public void ClickOnHowToPlayLoadsHowToPlayAndGrowsTheButton() { AssertLoadsAndGrows("Button_HowToPlay", "mouse 400 240 down", "HowToPlay", "Button_Back"); }
 
 	[Fact]
 	public void BackLoadsMainMenuAndGrowsTheButton()
 	{
 		Play("load HowToPlay");
-		Transform button = Find("Button_Back").transform;
-		Assert.Equal("LoadLevel MainMenu\n", Play("touch 400 48 began"));
-		AssertGrown(button, 4, 1.5f);
-		Assert.NotNull(Find("Button_Start"));
+		AssertLoadsAndGrows("Button_Back", "touch 400 48 began", "MainMenu", "Button_Start");
 	}
 
 	[Fact]

@@ -54,14 +54,14 @@ public class Player : MonoBehaviour
 
 		if (Input.touchCount > 0)
 		{
-			// When several touches are on the right half, the last one in the list steers the aim.
+			// When several touches are on the right half, the last one in the list steers the aim;
+			// with none there this frame, nothing does.
+			rightThumb = new Touch();
 			for (n = 0; n < Input.touchCount; n++)
 			{
 				if (Input.GetTouch(n).position.x > Screen.width / 2)
 					rightThumb = Input.GetTouch(n);
 			}
-			// rightThumb keeps its last value after release, so a stale right-side touch still
-			// turns the view while any other finger is down.
 			if (rightThumb.position.x > Screen.width / 2)
 			{
 				player.Rotate(Vector3.up * speed * Time.deltaTime * rightThumb.deltaPosition.x * 6);

@@ -63,6 +63,10 @@ public class LevelTests : GameTest
 		Assert.InRange(Find("Main Camera").transform.rotation.x, -.6f, -.5f);
 		for (int i = 0; i < 25; i++) Play("touch 600 300 moved 0 -30");
 		Assert.InRange(Find("Main Camera").transform.rotation.x, .5f, .6f);
+		Play("touch 112 96 began; 600 300 ended 20 0");
+		turn = Find("Player").transform.rotation;
+		Play("touch 112 96 stationary\ntouch 112 96 stationary");
+		Assert.Equal(turn, Find("Player").transform.rotation);
 	}
 
 	[Fact]

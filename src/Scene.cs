@@ -65,9 +65,9 @@ public class Scene : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// The cast truncates, so the label shows 59 for most of the first second, and 0 then ends
-		// the round.
-		timeLeft = (int)(endTime - Time.time);
+		// Rounded up, so the label shows 60 through the first second, and 0 ends the round once the
+		// 60 seconds are over.
+		timeLeft = (int)Math.Ceiling(endTime - Time.time);
 
 		if(timeLeft < 0)
 			timeLeft = 0;

@@ -16,11 +16,11 @@ public class LevelTests : GameTest
 		Assert.InRange(Find("GUI Text_Level").guiText.alpha, .4f, .6f);
 		Assert.InRange(Position("GUI Text_Level").x, .1f, .3f);
 		Play("wait 0.98");
-		Assert.Equal(new[] { "58", "0", "1", "30" }, new[] { Text("GUI Text_Time_No"), Text("GUI Text_Score_No"), Text("GUI Text_Round_No"), Text("GUI Text_Bullets_No") });
+		Assert.Equal(new[] { "59", "0", "1", "30" }, new[] { Text("GUI Text_Time_No"), Text("GUI Text_Score_No"), Text("GUI Text_Round_No"), Text("GUI Text_Bullets_No") });
 		Play("wait 1.1");
 		Assert.Equal(0, Find("GUI Text_Level_No").guiText.alpha);
 		Assert.Equal(1.05f, Position("GUI Text_Level_No").x, 3);
-		Play("wait 57.4");
+		Play("wait 57.5");
 		Assert.Equal("0", Text("GUI Text_Time_No"));
 	}
 
@@ -141,7 +141,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void TimeOutUnder10000ShowsTheEndAndReturnsToMenu()
 	{
-		Play("wait 60.1");
+		Play("wait 61.1");
 		Assert.Equal(.5f, Position("GUI Text_OutOfTime").x, 2);
 		Assert.Equal(1, Find("GUI Text_GameOver").guiText.alpha, 2);
 		Assert.Equal(0, Find("GUI Text_OutOfBullets").guiText.alpha);
@@ -164,7 +164,7 @@ public class LevelTests : GameTest
 		Play("wait 0.02");
 		Assert.Equal(new[] { round + 1, 30, 10000 }, new[] { Scene.round, Scene.bullets, Scene.score });
 		Scene.score += 10000;
-		Assert.Equal("LoadLevel Level1\n", Play("wait 59"));
+		Assert.Equal("LoadLevel Level1\n", Play("wait 60"));
 	}
 
 	[Fact]
@@ -175,7 +175,7 @@ public class LevelTests : GameTest
 		{
 			PlayerPrefs.SetInt("HighScore", c[1]);
 			Scene.score = c[0];
-			Play("load Level1\nwait 63");
+			Play("load Level1\nwait 64");
 			GameObject text = Find("GUI Text_HighScore");
 			Assert.Equal(c[2] == c[0], text != null && text.guiText.enabled && text.guiText.alpha > .9f);
 			Play("wait 4");

@@ -43,11 +43,12 @@ public class GUI_Ratio_Fixer : MonoBehaviour {
             float ratioDifference = screenAspect - actualAspect;
             
             // Moves left-half elements further left and right-half elements further right. With
-            // aspect 2.0 and height 1080, difference about 0.22, a shift of about 119 px.
+            // aspect 2.0 and height 1080, difference about 0.22, a shift of about 119 px. An
+            // element exactly at the center stays there.
+            x = defaultPos.x;
             if (defaultPos.x < Screen.width * .5f)
                 x = defaultPos.x - ratioDifference * Screen.height * .5f;
 
-            // An element exactly at the center matches neither test, so x stays 0.
             if (defaultPos.x > Screen.width * .5f)
                 x = defaultPos.x + ratioDifference * Screen.height * .5f;
 

@@ -50,14 +50,14 @@ public class Target : MonoBehaviour
 				// opposite side in the same lane after 15 seconds.
 				iTween.MoveTo(gameObject, new Vector3(end + 3, transform.position.y, transform.position.z), 4);
 				yield return new WaitForSeconds(15);
-				newTarget = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/Prefab_Target", typeof(GameObject)));
+				newTarget = (GameObject)Instantiate(Resources.Load("Prefabs/Prefab_Target", typeof(GameObject)));
 				newTarget.transform.position = new Vector3(-end - 3, transform.position.y, transform.position.z);
 			}
 			else if(transform.position.x < 0)
 			{
 				iTween.MoveTo(gameObject, new Vector3(-end - 3, transform.position.y, transform.position.z), 4);
 				yield return new WaitForSeconds(15);
-				newTarget = (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/Prefab_Target", typeof(GameObject)));
+				newTarget = (GameObject)Instantiate(Resources.Load("Prefabs/Prefab_Target", typeof(GameObject)));
 				newTarget.transform.position = new Vector3(end + 3, transform.position.y, transform.position.z);
 			}
 			Destroy(gameObject, 20);

@@ -15,8 +15,8 @@ public class Button_Shoot : MonoBehaviour
 	/// </summary>
 	public bool fired;
 	public Ray rayMouse;
-	public Touch leftThumb;
-	public Ray rayLeftThumb;
+	public Touch rightThumb;
+	public Ray rayRightThumb;
 	public int fingers;
 	public int n;
 
@@ -44,20 +44,20 @@ public class Button_Shoot : MonoBehaviour
 				for(n = 0; n < Input.touchCount; n++)
 				{
 
-					leftThumb = Input.GetTouch(n);                                                
+					rightThumb = Input.GetTouch(n);                                                
 
 				}
 				
-				rayLeftThumb = hudCam.ScreenPointToRay(leftThumb.position);
+				rayRightThumb = hudCam.ScreenPointToRay(rightThumb.position);
 				
-				if (Physics.Raycast(rayLeftThumb, out hit))
+				if (Physics.Raycast(rayRightThumb, out hit))
 				{
 					if (hit.collider == button.GetComponent(typeof(Collider)))
 					{	
 					
 						// Fires only on the frame the touch begins over the button, not while it
 						// is held.
-						if (leftThumb.phase == TouchPhase.Began)
+						if (rightThumb.phase == TouchPhase.Began)
 						{
 							
 							Fire();
